@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace GalneVio
+{
+    public class ClassCollection<TCyvoraClass> : List<TCyvoraClass>
+        where TCyvoraClass : Class
+    {
+    }
+}

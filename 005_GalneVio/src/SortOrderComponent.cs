@@ -1,0 +1,10 @@
+using System.Reflection;
+
+namespace GalneVio
+{
+    public class SortOrderComponent
+    {
+        public PropertyInfo PropertyInfo;
+        public string SortDirection;
+    }
+}
