@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using GalneVio;
 using GalneVio.Authentication;
 using GalneVio.Database;
-using GalneVioDALMsSqlCe;
+using GalneVio.DAL.MsSqlCe;
 using ColdCallBlockerCommonLib;
 using ColdCallBlockerClientLib.ColdCallBlockerWebLive;
 
@@ -151,7 +151,7 @@ namespace ColdCallBlockerClientLib
             }
 
             string connectionString = "Data Source =\"" + databaseFile + "\"; Password =\"<database-password>\";";
-            DatabaseConnection = new DatabaseConnection(connectionString);
+            DatabaseConnection = new CyvoraDatabaseConnection(connectionString);
             return DatabaseConnection.Open();
         }
 
@@ -196,6 +196,8 @@ namespace ColdCallBlockerClientLib
                     ModemTransmit("ATZ"); // Reset Modem
                     Thread.Sleep(2000);
                     ModemTransmit(ModemCallerIDEnableCommand); // Enable Caller ID
+                    // Mono never raises DataReceived, so a thread hands the waiting bytes to its handler.
+                    if (Type.GetType("Mono.Runtime") != null) new Thread(SerialPortPoll) { IsBackground = true }.Start();
                 }
                 else
                 {
@@ -236,6 +238,21 @@ namespace ColdCallBlockerClientLib
                 ModemTransmit(ModemAnswerCommand);
                 Thread.Sleep(ColdCallIdentifyModemToneDuration * 1000);
                 ModemTransmit(ModemOnHookCommand);
+            }
+            catch
+            {
+            }
+        }
+
+        private void SerialPortPoll()
+        {
+            try
+            {
+                while (SerialPort.IsOpen)
+                {
+                    if (SerialPort.BytesToRead > 0) SerialPort_DataReceived(SerialPort, null);
+                    Thread.Sleep(100);
+                }
             }
             catch
             {
