@@ -122,7 +122,6 @@ namespace ColdCallBlockerClientLib
             LastTelephoneCall.Contact = new Contact();
             LastCallerGetResult = new ColdCallBlockerClientResult();
             ColdCallBlockerClientWS = new ColdCallBlockerClientWS();
-            ColdCallBlockerClientWS.Url = "https://ws1.service.example/ws/ColdCallBlockerClientWS.asmx";
             ColdCallBlockerClientWS.CallerGetCompleted += new CallerGetCompletedEventHandler(ClientWS_CallerGetCompleted);
             ColdCallBlockerClientWS.SubscriptionGetCompleted += new SubscriptionGetCompletedEventHandler(ClientWS_SubscriptionGetCompleted);
 
@@ -212,6 +211,7 @@ namespace ColdCallBlockerClientLib
             if (ModemAnswerThread != null)
             {
                 ModemAnswerThread.Abort();
+                ModemAnswerThread = null;
                 Thread.Sleep(1000);
                 ModemTransmit(ModemOnHookCommand);
             }

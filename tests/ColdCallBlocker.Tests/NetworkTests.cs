@@ -1,0 +1,177 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using CaldaTec.AutoUpdate;
+using ColdCallBlockerClientLib;
+using ColdCallBlockerClientLib.ColdCallBlockerWebLive;
+using GalneVio.Authentication;
+using Xunit;
+
+namespace ColdCallBlocker.Tests
+{
+    public class NetworkTests : IDisposable
+    {
+        private readonly NetworkService.NetworkService Service = new NetworkService.NetworkService(18081, "", "", 60);
+        private readonly ColdCallBlockerMonitor Monitor = new ColdCallBlockerMonitor();
+
+        /// <summary>
+        /// Points the ClientLib's service URL setting at the stand-in. Mono's settings provider does
+        /// not read the test assembly's .config in the test host, so the test sets the value itself.
+        /// </summary>
+        static NetworkTests()
+        {
+            Type settings = typeof(ColdCallBlockerMonitor).Assembly.GetType("ColdCallBlockerClientLib.Properties.Settings");
+            System.Configuration.ApplicationSettingsBase defaultSettings = (System.Configuration.ApplicationSettingsBase)settings.GetProperty("Default").GetValue(null);
+            defaultSettings["ColdCallBlockerClientLib_ColdCallBlockerWebLive_ColdCallBlockerClientWS"] = "http://127.0.0.1:18081/ws/ColdCallBlockerClientWS.asmx";
+        }
+
+        public NetworkTests()
+        {
+            Service.Start();
+            Monitor.DatabaseConnection = TestDatabase.Create();
+            Monitor.CountryCode = 44;
+            SignIn("user@example.com", "secret");
+        }
+
+        public void Dispose()
+        {
+            Service.Stop();
+            Monitor.Close();
+        }
+
+        private void SignIn(string emailAddress, string password)
+        {
+            Monitor.UserColdCallBlocker.UserAccount.EmailAddress = emailAddress;
+            Monitor.UserColdCallBlocker.UserAccount.PasswordUnencrypted = password;
+        }
+
+        [Fact]
+        public void SubscriptionGetSyncAnswersUnpaidOrFailure()
+        {
+            Assert.Equal(ClientRequestResultCode.SubscriptionExpired, Monitor.SubscriptionGetSync().ClientRequestResultCode);
+            Assert.Equal("Caller Display Mode Only (No Cold-Call Detection License)", Monitor.ColdCallFilterStatus);
+            Assert.Equal(DateTime.MinValue, Monitor.UserColdCallBlocker.SubscriptionExpiryDate);
+
+            SignIn("user@example.com", "");
+            Assert.Equal(ClientRequestResultCode.AuthenticationFailure, Monitor.SubscriptionGetSync().ClientRequestResultCode);
+            Assert.Equal("Authentication Failure (Invalid User Name / Password)", Monitor.ColdCallFilterStatus);
+
+            Service.Stop();
+            Assert.Equal(ClientRequestResultCode.WebServerConnectionFailure, Monitor.SubscriptionGetSync().ClientRequestResultCode);
+        }
+
+        [Fact]
+        public void SubscriptionGetAsyncRaisesStatusChanged()
+        {
+            using (StandInModem modem = new StandInModem())
+            {
+                string status = null;
+                Monitor.StatusChanged += (sender, e) => status = Monitor.ColdCallFilterStatus;
+                Monitor.SerialPort.PortName = modem.Port;
+                Monitor.Enabled = true;
+                Monitor.SubscriptionGetAsync();
+                Assert.True(StandInModem.WaitFor(() => status == "Caller Display Mode Only (No Cold-Call Detection License)"));
+            }
+        }
+
+        [Fact]
+        public void ColdCallSetMarksLastCallReported()
+        {
+            Assert.Equal(ClientRequestResultCode.Success, Monitor.ColdCallSet("0800", "Sales Ltd", "Windows", "Called twice").ClientRequestResultCode);
+            Assert.True(Monitor.LastTelephoneCall.ReportedAsColdCaller);
+            SignIn("", "");
+            Assert.Equal(ClientRequestResultCode.AuthenticationFailure, Monitor.ColdCallSet("0800", "", "", "").ClientRequestResultCode);
+        }
+
+        private string[] ColdCallRing(bool paid)
+        {
+            SignIn("neighbour@example.com", "pw");
+            Monitor.ColdCallSet("01632960999", "Double Glazing Co", "Windows", "");
+            Monitor.ColdCallSet("01632960999", "Double Glazing Co", "Windows", "");
+            SignIn("user@example.com", "secret");
+            if (paid) Service.AccountPaidSet("user@example.com");
+            Monitor.ColdCallIdentifyOther = 2;
+            Monitor.ColdCallIdentifyModemTone = true;
+            Monitor.ColdCallIdentifyModemToneDuration = 1;
+            Monitor.ModemAnswerCommand = "ATA";
+            Monitor.ModemOnHookCommand = "ATH";
+            using (StandInModem modem = new StandInModem())
+            {
+                Monitor.SerialPort.PortName = modem.Port;
+                Monitor.Enabled = true;
+                Monitor.LastCallerGetResult = null;
+                modem.Ring("01632960999", "");
+                Assert.True(StandInModem.WaitFor(() => Monitor.LastCallerGetResult != null));
+                if (paid) Assert.True(StandInModem.WaitFor(() => modem.Commands.Contains("ATH")));
+                else System.Threading.Thread.Sleep(1500);
+                Monitor.Enabled = false;
+                return modem.Commands;
+            }
+        }
+
+        [Fact]
+        public void ReportedNumberIsAnsweredForPaidAccount()
+        {
+            string[] commands = ColdCallRing(true);
+            Assert.Equal("Double Glazing Co", Monitor.LastTelephoneCall.CallerName);
+            Assert.True(Monitor.LastTelephoneCall.ColdCall);
+            Assert.Equal(new[] { "ATZ", "ATA", "ATH" }, commands);
+        }
+
+        [Fact]
+        public void ReportedNumberStaysPlainCallForUnpaidAccount()
+        {
+            string[] commands = ColdCallRing(false);
+            Assert.Equal(ClientRequestResultCode.SubscriptionExpired, Monitor.LastCallerGetResult.ClientRequestResultCode);
+            Assert.False(Monitor.LastTelephoneCall.ColdCall);
+            Assert.Equal("", Monitor.LastTelephoneCall.CallerName);
+            Assert.Equal(new[] { "ATZ" }, commands);
+        }
+
+        /// <summary>
+        /// AutoUpdater sends the entry assembly's version, and the test host has no entry assembly,
+        /// so the check runs in an application domain whose entry assembly is the update stand-in
+        /// (version 1.0.0.0), started there as its own program announcing newestVersion.
+        /// </summary>
+        private static AppDomain UpdateCheck(int port, string newestVersion)
+        {
+            AppDomain domain = AppDomain.CreateDomain("update" + port, null, AppDomain.CurrentDomain.SetupInformation);
+            string exe = typeof(NetworkService.NetworkService).Assembly.Location;
+            new System.Threading.Thread(() => domain.ExecuteAssembly(exe, new[] { port.ToString(), newestVersion, "http://127.0.0.1/ColdCallBlocker.msi", "3600" })) { IsBackground = true }.Start();
+            domain.SetData("url", "http://127.0.0.1:" + port + "/ws/AutoUpdateWS.asmx");
+            domain.DoCallBack(UpdateCheckRun);
+            return domain;
+        }
+
+        private static void UpdateCheckRun()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            AutoUpdater updater = new AutoUpdater { UpdateWebServiceUrl = (string)domain.GetData("url") };
+            bool detected = false, checkedOnce = false;
+            updater.OnUpdateDetected += (sender, e) => detected = true;
+            updater.OnStateChanged += (sender, e) => checkedOnce = true;
+            System.Threading.Thread.Sleep(500);
+            updater.Start(null, new UserAccount { EmailAddress = "user@example.com", PasswordUnencrypted = "secret" });
+            StandInModem.WaitFor(() => checkedOnce);
+            updater.Stop();
+            domain.SetData("detected", detected);
+            domain.SetData("settings", updater.AutoUpdaterSettings);
+        }
+
+        [Fact]
+        public void AutoUpdaterDetectsNewerVersionOnly()
+        {
+            AppDomain domain = UpdateCheck(18082, "99.0.0.0");
+            AutoUpdaterSettings settings = (AutoUpdaterSettings)domain.GetData("settings");
+            Assert.True((bool)domain.GetData("detected"));
+            Assert.Equal("99.0.0.0", settings.NewVersion);
+            Assert.Equal("http://127.0.0.1/ColdCallBlocker.msi", settings.UpdateUrl);
+
+            domain = UpdateCheck(18083, "1.0.0.0");
+            settings = (AutoUpdaterSettings)domain.GetData("settings");
+            Assert.False((bool)domain.GetData("detected"));
+            Assert.Equal("", settings.NewVersion);
+            Assert.True(settings.NextPoll > DateTime.Now.AddMinutes(59));
+        }
+    }
+}
