@@ -894,7 +894,7 @@ namespace ColdCallBlocker
             // ctlAutoUpdater
             // 
             this.ctlAutoUpdater.AutoUpdaterSettings = ((CaldaTec.AutoUpdate.AutoUpdaterSettings)(resources.GetObject("ctlAutoUpdater.AutoUpdaterSettings")));
-            this.ctlAutoUpdater.UpdateWebServiceUrl = "https://ws1.updates.example/ws/AutoUpdateWS.asmx";
+            this.ctlAutoUpdater.UpdateWebServiceUrl = global::ColdCallBlocker.Properties.Settings.Default.UpdateWebServiceUrl;
             this.ctlAutoUpdater.OnStateChanged += new CaldaTec.AutoUpdate.AutoUpdater.StateChangedEventHandler(this.ctlAutoUpdater_OnStateChanged);
             this.ctlAutoUpdater.OnUpdateDetected += new CaldaTec.AutoUpdate.AutoUpdater.UpdateDetectedEventHandler(this.ctlAutoUpdater_OnUpdateDetected);
             // 

@@ -385,7 +385,7 @@ namespace ColdCallBlocker
                 {
                     switch ( ccbcr.ClientRequestResultCode )
                     {
-                        case ClientRequestResultCode.ConnectionFailed:
+                        case ClientRequestResultCode.WebServerConnectionFailure:
                             MessageBox.Show("Unable to connect to the ColdCallBlocker Network.", "Verification Failed", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             break;
 
@@ -397,7 +397,7 @@ namespace ColdCallBlocker
                             MessageBox.Show("Data error - Please contact ColdCallBlocker support.", "Verification Failed", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             break;
 
-                        case ClientRequestResultCode.AuthenticationFailed:
+                        case ClientRequestResultCode.AuthenticationFailure:
                             MessageBox.Show("Unknown email address or incorrect password entered.", "Verification Failed", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             break;
 
