@@ -90,6 +90,7 @@ namespace ColdCallBlockerClientLib
 
         private ColdCallBlockerClientWS ColdCallBlockerClientWS;
         private Thread ModemAnswerThread;
+        private Thread SerialPortPollThread;
         private string ModemReceiveBuffer = "";
 
         public string ColdCallFilterStatus = "Not Logged In";
@@ -196,7 +197,7 @@ namespace ColdCallBlockerClientLib
                     Thread.Sleep(2000);
                     ModemTransmit(ModemCallerIDEnableCommand); // Enable Caller ID
                     // Mono never raises DataReceived, so a thread hands the waiting bytes to its handler.
-                    if (Type.GetType("Mono.Runtime") != null) new Thread(SerialPortPoll) { IsBackground = true }.Start();
+                    if (Type.GetType("Mono.Runtime") != null) (SerialPortPollThread = new Thread(SerialPortPoll) { IsBackground = true }).Start();
                 }
                 else
                 {
@@ -246,16 +247,20 @@ namespace ColdCallBlockerClientLib
 
         private void SerialPortPoll()
         {
-            try
+            // A poll thread left from before the port was closed and opened again stops here.
+            while (SerialPort.IsOpen && SerialPortPollThread == Thread.CurrentThread)
             {
-                while (SerialPort.IsOpen)
+                try
                 {
-                    if (SerialPort.BytesToRead > 0) SerialPort_DataReceived(SerialPort, null);
-                    Thread.Sleep(100);
+                    lock (SerialPort)
+                    {
+                        if (SerialPort.BytesToRead > 0) SerialPort_DataReceived(SerialPort, null);
+                    }
                 }
-            }
-            catch
-            {
+                catch
+                {
+                }
+                Thread.Sleep(100);
             }
         }
 

@@ -18,11 +18,16 @@ namespace ColdCallBlocker.Tests
         /// Points the ClientLib's service URL setting at the stand-in. Mono's settings provider does
         /// not read the test assembly's .config in the test host, so the test sets the value itself.
         /// </summary>
-        static NetworkTests()
+        internal static void ClientServiceUrlSet()
         {
             Type settings = typeof(ColdCallBlockerMonitor).Assembly.GetType("ColdCallBlockerClientLib.Properties.Settings");
             System.Configuration.ApplicationSettingsBase defaultSettings = (System.Configuration.ApplicationSettingsBase)settings.GetProperty("Default").GetValue(null);
             defaultSettings["ColdCallBlockerClientLib_ColdCallBlockerWebLive_ColdCallBlockerClientWS"] = "http://127.0.0.1:18081/ws/ColdCallBlockerClientWS.asmx";
+        }
+
+        static NetworkTests()
+        {
+            ClientServiceUrlSet();
         }
 
         public NetworkTests()
