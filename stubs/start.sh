@@ -59,4 +59,21 @@ fi
 echo "Stand-in modem: $run/modem (ring it with: bash $top/stubs/modem/ring.sh $run/modem NUMBER [NAME])"
 echo "Display: $DISPLAY"
 cd "$bin"
-PATH="$run/bin:$PATH" MONO_IOMAP=all LD_PRELOAD="$top/stubs/modem/libptyioctl.so" mono ColdCallBlocker.exe
+PATH="$run/bin:$PATH" MONO_IOMAP=all LD_PRELOAD="$top/stubs/modem/libptyioctl.so" mono ColdCallBlocker.exe &
+app=$!
+# Mono 6.8 can stay in its own shutdown after the program has ended (its finalizer thread loops in
+# Xlib). While the program runs it has a thread of its own besides Mono's three (main, finalizer, GC
+# worker); once it has had one and only Mono's three are left, the program has ended.
+running=0
+idle=0
+while kill -0 "$app" 2>/dev/null; do
+    sleep 2
+    threads=$(ls "/proc/$app/task" 2>/dev/null | wc -l)
+    if [ "$threads" -gt 3 ]; then
+        running=1
+        idle=0
+    elif [ "$running" = 1 ]; then
+        idle=$((idle + 1))
+        [ "$idle" -lt 3 ] || kill "$app"
+    fi
+done
