@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using GalneVio.DAL.MsSqlCe;
+using Xunit;
 
 namespace ColdCallBlocker.Tests
 {
@@ -16,14 +17,6 @@ namespace ColdCallBlocker.Tests
             string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ColdCallBlockerDatabase.sql"));
             Assert.True(connection.Run(schema));
             return connection;
-        }
-
-        private static class Assert
-        {
-            public static void True(bool value)
-            {
-                if (!value) throw new InvalidOperationException("test database could not be made");
-            }
         }
     }
 }
