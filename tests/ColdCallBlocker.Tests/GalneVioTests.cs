@@ -1,6 +1,8 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -9,7 +11,9 @@ using System.Threading;
 using System.Windows.Forms;
 using CaldaTec.Forms.ListView;
 using GalneVio;
+using GalneVio.Process;
 using GalneVio.Socket.Server;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace ColdCallBlocker.Tests
@@ -114,6 +118,37 @@ namespace ColdCallBlocker.Tests
             Assert.True(thread.Join(5000));
 
             Assert.False(new LineClient { Server = "127.0.0.1", Port = port }.Connect());
+        }
+
+        /// <summary>
+        /// Under Mono the lock holds across processes, not application domains, so the second start is a
+        /// program built here under the test host's process name, whose exit code is its Set's answer.
+        /// </summary>
+        [Fact]
+        public void SingleInstanceLockRefusesSecondProcessUntilReleased()
+        {
+            string directory = Path.Combine(Path.GetTempPath(), "ccb-lock-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            string library = typeof(SingleInstanceLock).Assembly.Location;
+            File.Copy(library, Path.Combine(directory, Path.GetFileName(library)));
+            string exe = Path.Combine(directory, Process.GetCurrentProcess().ProcessName + ".exe");
+            CompilerParameters parameters = new CompilerParameters(new[] { library }, exe) { GenerateExecutable = true };
+            Assert.False(new CSharpCodeProvider().CompileAssemblyFromSource(parameters,
+                "class SecondStart { static int Main() { return new GalneVio.Process.SingleInstanceLock().Set() ? 0 : 1; } }").Errors.HasErrors);
+            Func<int> secondStart = () =>
+            {
+                using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
+                {
+                    process.WaitForExit();
+                    return process.ExitCode;
+                }
+            };
+
+            SingleInstanceLock instanceLock = new SingleInstanceLock();
+            Assert.True(instanceLock.Set());
+            Assert.Equal(1, secondStart());
+            instanceLock.Release();
+            Assert.Equal(0, secondStart());
         }
 
         [Fact]
