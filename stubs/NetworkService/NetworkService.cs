@@ -3,8 +3,9 @@
 // document/literal endpoints under /ws/ColdCallBlockerClientWS.asmx and /ws/AutoUpdateWS.asmx on
 // 127.0.0.1. Every answer is worked out from the request and from the reports made to it.
 // Sign-in is a plain stand-in: an account with a non-empty e-mail address and password is signed
-// in. The subscription check answers unpaid: SubscriptionGet says SubscriptionExpired, and CallerGet
-// looks nothing up for an account that a test has not marked paid with AccountPaidSet.
+// in. The subscription check answers unpaid: SubscriptionGet and CallerGet say SubscriptionExpired
+// for every account that a test has not marked paid, with its expiry date and licence quantity,
+// through AccountPaidSet.
 // Usage: NetworkService.exe PORT [NEWEST-VERSION MSI-URL] [NEXT-POLL-SECONDS]
 using System;
 using System.Collections.Generic;
@@ -29,7 +30,7 @@ namespace NetworkService
 
         private readonly HttpListener Listener = new HttpListener();
         private readonly List<Report> Reports = new List<Report>();
-        private readonly HashSet<string> PaidAccounts = new HashSet<string>();
+        private readonly Dictionary<string, Tuple<DateTime, int>> PaidAccounts = new Dictionary<string, Tuple<DateTime, int>>();
         private readonly string NewestVersion;
         private readonly string UpdateUrl;
         private readonly int NextPollSeconds;
@@ -53,9 +54,9 @@ namespace NetworkService
         }
 
         /// <summary>Marks an account paid. Only a test that hosts the stand-in calls this.</summary>
-        public void AccountPaidSet(string emailAddress)
+        public void AccountPaidSet(string emailAddress, DateTime expiryDate, int clientQuantity)
         {
-            lock (PaidAccounts) PaidAccounts.Add(emailAddress);
+            lock (PaidAccounts) PaidAccounts[emailAddress] = Tuple.Create(expiryDate, clientQuantity);
         }
 
         public void Start()
@@ -110,8 +111,10 @@ namespace NetworkService
             string[] names = new string[0];
             int reportCount = 0;
             bool flaggedBySelf = false;
+            Tuple<DateTime, int> subscription;
             bool paid;
-            lock (PaidAccounts) paid = PaidAccounts.Contains(account);
+            lock (PaidAccounts) paid = PaidAccounts.TryGetValue(account, out subscription);
+            if (!paid) subscription = Tuple.Create(DateTime.MinValue, 0);
 
             if (account == "" || value("Password") == "")
             {
@@ -119,7 +122,7 @@ namespace NetworkService
             }
             else if (call.Name.LocalName == "SubscriptionGet")
             {
-                code = "SubscriptionExpired";
+                code = paid ? "Success" : "SubscriptionExpired";
             }
             else if (call.Name.LocalName == "ColdCallSet")
             {
@@ -151,9 +154,9 @@ namespace NetworkService
             XNamespace n = ClientNamespace;
             return new XElement(n + (call.Name.LocalName + "Response"), new XElement(n + (call.Name.LocalName + "Result"),
                 new XElement(n + "ClientRequestResultCode", code),
-                new XElement(n + "SubscriptionExpiryDate", "0001-01-01T00:00:00"),
-                new XElement(n + "SubscriptionDaysRemaining", 0),
-                new XElement(n + "SubscriptionClientQuantity", 0),
+                new XElement(n + "SubscriptionExpiryDate", subscription.Item1),
+                new XElement(n + "SubscriptionDaysRemaining", paid ? (subscription.Item1.Date - DateTime.Today).Days : 0),
+                new XElement(n + "SubscriptionClientQuantity", subscription.Item2),
                 new XElement(n + "Names", names.Select(name => new XElement(n + "string", name))),
                 new XElement(n + "ColdCallReportCount", reportCount),
                 new XElement(n + "FlaggedBySelf", flaggedBySelf ? "true" : "false")));

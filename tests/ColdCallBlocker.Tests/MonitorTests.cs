@@ -61,7 +61,7 @@ namespace ColdCallBlocker.Tests
             Monitor.ModemLog += (sender, e) => { lock (log) log.Add(e.Direction + " " + e.Data); };
             Monitor.Enabled = true;
             Modem.Ring("01234567890", "ACME SALES");
-            Assert.True(StandInModem.WaitFor(() => Monitor.LastTelephoneCall.CallerName == "ACME SALES"));
+            Assert.True(StandInModem.WaitFor(() => Calls.Count >= 3));
 
             Assert.Equal(new[] { false, true, false }, Calls.ToArray());
             Assert.Equal("01234 567890", Monitor.LastTelephoneCall.Contact.TelephoneNumber);
@@ -142,7 +142,6 @@ namespace ColdCallBlocker.Tests
         [InlineData(ClientRequestResultCode.AuthenticationFailure, 0, "Authentication Failure (Invalid User Name / Password)")]
         [InlineData(ClientRequestResultCode.MachineLicenseFailure, 0, "License Failure")]
         [InlineData(ClientRequestResultCode.SubscriptionExpired, 0, "Caller Display Mode Only (No Cold-Call Detection License)")]
-        [InlineData(ClientRequestResultCode.Success, 5, "Enabled (Cold Calls Automatically Intercepted)")]
         [InlineData(ClientRequestResultCode.Success, 0, "Enabled (On-Screen Warning Only)")]
         [InlineData(ClientRequestResultCode.DataError, 0, "")]
         public void ClientResultReceivedStatus(ClientRequestResultCode code, int toneDuration, string status)

@@ -51,11 +51,20 @@ namespace ColdCallBlocker.Tests
         }
 
         [Fact]
-        public void SubscriptionGetSyncAnswersUnpaidOrFailure()
+        public void SubscriptionGetSyncAnswersPaidUnpaidOrFailure()
         {
             Assert.Equal(ClientRequestResultCode.SubscriptionExpired, Monitor.SubscriptionGetSync().ClientRequestResultCode);
             Assert.Equal("Caller Display Mode Only (No Cold-Call Detection License)", Monitor.ColdCallFilterStatus);
             Assert.Equal(DateTime.MinValue, Monitor.UserColdCallBlocker.SubscriptionExpiryDate);
+
+            Service.AccountPaidSet("user@example.com", DateTime.Today.AddDays(30), 3);
+            Monitor.ColdCallIdentifyModemToneDuration = 5;
+            ColdCallBlockerClientResult result = Monitor.SubscriptionGetSync();
+            Assert.Equal(ClientRequestResultCode.Success, result.ClientRequestResultCode);
+            Assert.Equal(30, result.SubscriptionDaysRemaining);
+            Assert.Equal("Enabled (Cold Calls Automatically Intercepted)", Monitor.ColdCallFilterStatus);
+            Assert.Equal(DateTime.Today.AddDays(30), Monitor.UserColdCallBlocker.SubscriptionExpiryDate);
+            Assert.Equal(3, Monitor.UserColdCallBlocker.SubscriptionClientQuantity);
 
             SignIn("user@example.com", "");
             Assert.Equal(ClientRequestResultCode.AuthenticationFailure, Monitor.SubscriptionGetSync().ClientRequestResultCode);
@@ -94,7 +103,7 @@ namespace ColdCallBlocker.Tests
             Monitor.ColdCallSet("01632960999", "Double Glazing Co", "Windows", "");
             Monitor.ColdCallSet("01632960999", "Double Glazing Co", "Windows", "");
             SignIn("user@example.com", "secret");
-            if (paid) Service.AccountPaidSet("user@example.com");
+            if (paid) Service.AccountPaidSet("user@example.com", DateTime.Today.AddYears(1), 1);
             Monitor.ColdCallIdentifyOther = 2;
             Monitor.ColdCallIdentifyModemTone = true;
             Monitor.ColdCallIdentifyModemToneDuration = 1;
