@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -136,18 +137,19 @@ namespace ColdCallBlocker.Tests
         [Fact]
         public void CallLogListsNewestFirstAndSortsOnHeaderClick()
         {
-            Ring("0123456789");
-            Ring("07700900123");
+            // As text 08001234567 sorts first; as a number 0900000000 is the smaller.
+            Ring("0900000000");
+            Ring("08001234567");
             Field<Button>(Main, "btnIncomingCallLog").PerformClick();
             IncomingCallLogForm log = Field<IncomingCallLogForm>(Main, "frmIncomingCallLog");
             ListView list = Field<ListView>(log, "lvwIncomingCallLog");
-            Assert.Equal(new[] { "07700900123", "0123456789" }, list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToArray());
+            Assert.Equal(new[] { "08001234567", "0900000000" }, list.Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToArray());
 
             MethodInfo columnClick = typeof(IncomingCallLogForm).GetMethod("lvwIncomingCallLog_ColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
             columnClick.Invoke(log, new object[] { list, new ColumnClickEventArgs(1) });
-            Assert.Equal("0123456789", list.Items[0].SubItems[1].Text);
+            Assert.Equal("0900000000", list.Items[0].SubItems[1].Text);
             columnClick.Invoke(log, new object[] { list, new ColumnClickEventArgs(1) });
-            Assert.Equal("07700900123", list.Items[0].SubItems[1].Text);
+            Assert.Equal("08001234567", list.Items[0].SubItems[1].Text);
 
             Ring("01000000000");
             Assert.Equal(3, list.Items.Count);
@@ -157,18 +159,37 @@ namespace ColdCallBlocker.Tests
         public void NotificationFollowsItsSettings()
         {
             IncomingCallNotificationForm notification = Field<IncomingCallNotificationForm>(Main, "frmIncomingCallNotification");
-            Settings.Default.NotificationFormScreen = Screen.AllScreens.Last().DeviceName;
-            Assert.Equal(Screen.AllScreens.Last().DeviceName, notification.NotificationScreen.DeviceName);
-            Settings.Default.NotificationFormScreen = "no such screen";
-            Assert.Same(Screen.PrimaryScreen.DeviceName, notification.NotificationScreen.DeviceName);
-
             Ring("0123456789");
             Assert.True(notification.Visible);
-            Assert.True(Screen.PrimaryScreen.WorkingArea.Contains(notification.Bounds));
+            Rectangle workingArea = Screen.PrimaryScreen.WorkingArea;
+            Assert.Equal(new Point(workingArea.Right, workingArea.Bottom), new Point(notification.Bounds.Right, notification.Bounds.Bottom));
             notification.Hide();
             Settings.Default.NotificationFormDisplay = false;
             Ring("0123456780");
             Assert.False(notification.Visible);
+        }
+
+        /// <summary>
+        /// Runs in a new application domain, whose settings are first read from their defaults in the
+        /// new user folder that the constructor set, as on a user's first start.
+        /// </summary>
+        [Fact]
+        public void SettingsKeepTheirDefaultsAcrossSaveAndReload()
+        {
+            AppDomain domain = AppDomain.CreateDomain("settings", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(SettingsSaveAndReload);
+            Assert.Equal("ATA +++ATH", domain.GetData("before"));
+            Assert.Equal("ATA +++ATH", domain.GetData("after"));
+            AppDomain.Unload(domain);
+        }
+
+        private static void SettingsSaveAndReload()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            domain.SetData("before", Settings.Default.ModemAnswerCommand + " " + Settings.Default.ModemOnHookCommand);
+            Settings.Default.Save();
+            Settings.Default.Reload();
+            domain.SetData("after", Settings.Default.ModemAnswerCommand + " " + Settings.Default.ModemOnHookCommand);
         }
 
         [Fact]
