@@ -112,6 +112,7 @@ namespace ColdCallBlockerClientLib
         public bool SearchEngineDisplay;
 
         public bool NewTelephoneCall;
+        private readonly object IncomingCallLock = new object();
 
         public ColdCallBlockerMonitor()
         {
@@ -173,8 +174,13 @@ namespace ColdCallBlockerClientLib
 
         private void IncomingCallEventRaise(bool newTelephoneCall)
         {
-            NewTelephoneCall = newTelephoneCall;
-            if (IncomingCall != null) IncomingCall(this, new EventArgs());
+            // The modem's thread and the service's answer both raise this, so each raise keeps
+            // NewTelephoneCall as it set it until its handlers have run.
+            lock (IncomingCallLock)
+            {
+                NewTelephoneCall = newTelephoneCall;
+                if (IncomingCall != null) IncomingCall(this, new EventArgs());
+            }
         }
 
         private void ModemLogEventRaise(ModemLogDirection modemLogDirection, string data)

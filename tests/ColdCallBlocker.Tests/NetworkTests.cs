@@ -89,6 +89,28 @@ namespace ColdCallBlocker.Tests
         }
 
         [Fact]
+        public void ServiceAnswerWaitsForTheCallEventBeforeIt()
+        {
+            int calls = 0;
+            bool changed = false;
+            Monitor.IncomingCall += (sender, e) =>
+            {
+                bool newTelephoneCall = Monitor.NewTelephoneCall;
+                System.Threading.Thread.Sleep(500);
+                changed |= newTelephoneCall != Monitor.NewTelephoneCall;
+                calls++;
+            };
+            using (StandInModem modem = new StandInModem())
+            {
+                Monitor.SerialPort.PortName = modem.Port;
+                Monitor.Enabled = true;
+                modem.Ring("01632960123", "");
+                Assert.True(StandInModem.WaitFor(() => calls == 3));
+                Assert.False(changed);
+            }
+        }
+
+        [Fact]
         public void ColdCallSetMarksLastCallReported()
         {
             Assert.Equal(ClientRequestResultCode.Success, Monitor.ColdCallSet("0800", "Sales Ltd", "Windows", "Called twice").ClientRequestResultCode);
