@@ -74,6 +74,6 @@ while kill -0 "$app" 2>/dev/null; do
         idle=0
     elif [ "$running" = 1 ]; then
         idle=$((idle + 1))
-        [ "$idle" -lt 3 ] || kill "$app"
+        [ "$idle" -lt 3 ] || kill "$app" 2>/dev/null
     fi
 done
