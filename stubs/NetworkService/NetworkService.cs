@@ -4,8 +4,8 @@
 // 127.0.0.1. Every answer is worked out from the request and from the reports made to it.
 // Sign-in is a plain stand-in: an account with a non-empty e-mail address and password is signed
 // in. The subscription check answers unpaid: SubscriptionGet and CallerGet say SubscriptionExpired
-// for every account that a test has not marked paid, with its expiry date and licence quantity,
-// through AccountPaidSet.
+// for every account except one that a test has marked paid with AccountPaidSet, which gets Success
+// with the expiry date and licence quantity given there.
 // Usage: NetworkService.exe PORT [NEWEST-VERSION MSI-URL] [NEXT-POLL-SECONDS]
 using System;
 using System.Collections.Generic;
