@@ -306,6 +306,7 @@ namespace ColdCallBlockerClientLib
                             LastTelephoneCall.CallDateTime = DateTime.Now;
                             LastTelephoneCall.ColdCall = false;
 
+                            ColdCallBlockerClientRequest coldCallBlockerClientRequest = null;
                             Contact dalContact = new Contact();
                             dalContact.Data.DatabaseConnection = DatabaseConnection;
                             dalContact.Data.Criteria.Add("CallerID", LastTelephoneCall.CallerID);
@@ -324,14 +325,15 @@ namespace ColdCallBlockerClientLib
                                 }
                                 else if (UserColdCallBlocker.UserAccount.EmailAddress != "" && UserColdCallBlocker.UserAccount.PasswordUnencrypted != "")
                                 {
-                                    ColdCallBlockerClientRequest coldCallBlockerClientRequest = ClientRequestCreate();
+                                    coldCallBlockerClientRequest = ClientRequestCreate();
                                     coldCallBlockerClientRequest.CallerID = LastTelephoneCall.CallerID;
-                                    ColdCallBlockerClientWS.CallerGetAsync(coldCallBlockerClientRequest);
                                 }
                             }
 
                             LastTelephoneCall.TelephoneCallID = null;
                             CallLogUpdate();
+                            // Sent once the call's row is in the log, so that the answer updates this row.
+                            if (coldCallBlockerClientRequest != null) ColdCallBlockerClientWS.CallerGetAsync(coldCallBlockerClientRequest);
                             IncomingCallEventRaise(true);
                             break;
 
@@ -369,7 +371,6 @@ namespace ColdCallBlockerClientLib
                         {
                             LastTelephoneCall.CallerName = LastCallerGetResult.Names[0];
                             LastTelephoneCall.Contact.Name = LastCallerGetResult.Names[0];
-                            CallLogUpdate();
                             if (LastCallerGetResult.ColdCallReportCount >= ColdCallIdentifyOther || LastCallerGetResult.FlaggedBySelf)
                             {
                                 LastTelephoneCall.ColdCall = true;
@@ -379,6 +380,7 @@ namespace ColdCallBlockerClientLib
                                     ModemAnswerThread.Start();
                                 }
                             }
+                            CallLogUpdate();
                         }
                         break;
 

@@ -193,7 +193,10 @@ namespace ColdCallBlocker.Tests
             Assert.Null(GalneVio.Utils.Encryption.DataDecrypt(null));
             Assert.Throws<ArgumentNullException>(() => GalneVio.Utils.Encryption.DataEncrypt("x", null));
             string other = GalneVio.Utils.Encryption.DataEncrypt("some text", "right");
-            Assert.ThrowsAny<CryptographicException>(() => GalneVio.Utils.Encryption.DataDecrypt(other, "wrong"));
+            // ISO 10126 padding is random, so a wrong password is refused by the padding check only mostly.
+            string wrong = null;
+            try { wrong = GalneVio.Utils.Encryption.DataDecrypt(other, "wrong"); } catch (CryptographicException) { }
+            Assert.NotEqual("some text", wrong);
         }
 
         [Fact]

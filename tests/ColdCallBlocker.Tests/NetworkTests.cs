@@ -4,6 +4,7 @@ using System.Reflection;
 using CaldaTec.AutoUpdate;
 using ColdCallBlockerClientLib;
 using ColdCallBlockerClientLib.ColdCallBlockerWebLive;
+using ColdCallBlockerCommonLib;
 using GalneVio.Authentication;
 using Xunit;
 
@@ -135,13 +136,18 @@ namespace ColdCallBlocker.Tests
             {
                 Monitor.SerialPort.PortName = modem.Port;
                 Monitor.Enabled = true;
-                Monitor.LastCallerGetResult = null;
-                modem.Ring("01632960999", "");
-                Assert.True(StandInModem.WaitFor(() => Monitor.LastCallerGetResult != null));
-                if (paid) Assert.True(StandInModem.WaitFor(() => modem.Commands.Contains("ATH")));
-                else System.Threading.Thread.Sleep(1500);
+                // A paid account is rung five times: the service's answer racing the call's own log row shows on some rings only.
+                for (int ring = 1; ring <= (paid ? 5 : 1); ring++)
+                {
+                    Monitor.LastCallerGetResult = null;
+                    modem.Ring("01632960999", "");
+                    Assert.True(StandInModem.WaitFor(() => Monitor.LastCallerGetResult != null));
+                    if (paid) Assert.True(StandInModem.WaitFor(() => modem.Commands.Count(command => command == "ATH") == ring));
+                    else System.Threading.Thread.Sleep(1500);
+                }
+                string[] commands = modem.Commands;
                 Monitor.Enabled = false;
-                return modem.Commands;
+                return commands;
             }
         }
 
@@ -151,7 +157,14 @@ namespace ColdCallBlocker.Tests
             string[] commands = ColdCallRing(true);
             Assert.Equal("Double Glazing Co", Monitor.LastTelephoneCall.CallerName);
             Assert.True(Monitor.LastTelephoneCall.ColdCall);
-            Assert.Equal(new[] { "ATZ", "ATA", "ATH" }, commands);
+            Assert.Equal(new[] { "ATZ", "ATA", "ATH", "ATA", "ATH", "ATA", "ATH", "ATA", "ATH", "ATA", "ATH" }, commands);
+            TelephoneCall dalTelephoneCall = new TelephoneCall();
+            dalTelephoneCall.Data.DatabaseConnection = Monitor.DatabaseConnection;
+            dalTelephoneCall.Data.Criteria.Add("CallerID", "01632960999");
+            TelephoneCall[] rows = dalTelephoneCall.DALCollection<TelephoneCall>().ToArray();
+            Assert.Equal(5, rows.Length);
+            Assert.All(rows, row => Assert.Equal("Double Glazing Co", row.CallerName));
+            Assert.All(rows, row => Assert.True(row.ColdCall));
         }
 
         [Fact]
