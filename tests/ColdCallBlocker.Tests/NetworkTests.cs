@@ -192,17 +192,34 @@ namespace ColdCallBlocker.Tests
             return domain;
         }
 
+        /// <summary>
+        /// The updater is set up as the main form's designer code sets it up, and this thread pumps
+        /// messages while it waits. The announced installer is on another server than the service,
+        /// and the msiexec.exe stand-in on the PATH logs whether Update started it.
+        /// </summary>
         private static void UpdateCheckRun()
         {
             AppDomain domain = AppDomain.CurrentDomain;
             AutoUpdater updater = new AutoUpdater { UpdateWebServiceUrl = (string)domain.GetData("url") };
-            bool detected = false, checkedOnce = false;
-            updater.OnUpdateDetected += (sender, e) => detected = true;
-            updater.OnStateChanged += (sender, e) => checkedOnce = true;
+            ((System.ComponentModel.ISupportInitialize)updater).EndInit();
+            int creator = System.Threading.Thread.CurrentThread.ManagedThreadId;
+            bool detected = false, checkedOnce = false, onCreator = true;
+            updater.OnUpdateDetected += (sender, e) => { detected = true; onCreator &= System.Threading.Thread.CurrentThread.ManagedThreadId == creator; };
+            updater.OnStateChanged += (sender, e) => { checkedOnce = true; onCreator &= System.Threading.Thread.CurrentThread.ManagedThreadId == creator; };
             System.Threading.Thread.Sleep(500);
             updater.Start(null, new UserAccount { EmailAddress = "user@example.com", PasswordUnencrypted = "secret" });
-            StandInModem.WaitFor(() => checkedOnce);
+            StandInModem.WaitFor(() => { System.Windows.Forms.Application.DoEvents(); return checkedOnce; });
             updater.Stop();
+
+            string bin = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ccb-msiexec-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(bin);
+            System.IO.File.Copy(StandInModem.Stubs + "/windows/msiexec.exe", bin + "/msiexec.exe");
+            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/msiexec.exe").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            updater.Update();
+            System.Threading.Thread.Sleep(1000);
+            domain.SetData("installed", System.IO.File.Exists(bin + "/msiexec.log"));
+            domain.SetData("onCreator", onCreator);
             domain.SetData("detected", detected);
             domain.SetData("settings", updater.AutoUpdaterSettings);
         }
@@ -215,6 +232,8 @@ namespace ColdCallBlocker.Tests
             Assert.True((bool)domain.GetData("detected"));
             Assert.Equal("99.0.0.0", settings.NewVersion);
             Assert.Equal("http://127.0.0.1/ColdCallBlocker.msi", settings.UpdateUrl);
+            Assert.True((bool)domain.GetData("onCreator"));
+            Assert.False((bool)domain.GetData("installed"));
 
             domain = UpdateCheck(18083, "1.0.0.0");
             settings = (AutoUpdaterSettings)domain.GetData("settings");

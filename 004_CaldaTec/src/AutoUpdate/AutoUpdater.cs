@@ -113,7 +113,10 @@ namespace CaldaTec.AutoUpdate
         {
           this.AutoUpdaterSettings = autoUpdaterSettings;
         }
-        PollerThread = new Thread(PollLoop);
+        // A poller from an earlier Start is stopped, and a background poller cannot keep the
+        // program alive after it exits.
+        Stop();
+        PollerThread = new Thread(PollLoop) { IsBackground = true };
         PollerThread.Start();
       }
     }
@@ -143,7 +146,10 @@ namespace CaldaTec.AutoUpdate
 		internal void OnStatusChangedEventRaise()
 		{
 			if (OnStateChanged != null) {
-				OnStateChanged(this, new EventArgs());
+				// Raised through EventControl (see Initialise), so handlers run on the thread that
+				// created the component, as a form's controls need.
+				if (EventControl != null) EventControl.Invoke(OnStateChanged, this, new EventArgs());
+				else OnStateChanged(this, new EventArgs());
 			}
 		}
 
@@ -151,7 +157,8 @@ namespace CaldaTec.AutoUpdate
     {
       if (OnUpdateDetected != null)
       {
-        OnUpdateDetected(this, new EventArgs());
+        if (EventControl != null) EventControl.Invoke(OnUpdateDetected, this, new EventArgs());
+        else OnUpdateDetected(this, new EventArgs());
       }
     }
 
@@ -216,6 +223,14 @@ namespace CaldaTec.AutoUpdate
     public void Update()
     {
       if (this.AutoUpdaterSettings.UpdateUrl == "")
+      {
+        return;
+      }
+
+      // Only an installer on the update service's own server (same scheme, host and port) is run.
+      Uri updateUri;
+      if (!Uri.TryCreate(this.AutoUpdaterSettings.UpdateUrl, UriKind.Absolute, out updateUri) ||
+        Uri.Compare(updateUri, new Uri(UpdateWebServiceUrl), UriComponents.SchemeAndServer, UriFormat.Unescaped, StringComparison.OrdinalIgnoreCase) != 0)
       {
         return;
       }

@@ -49,6 +49,7 @@ namespace CaldaTec.Utils
       IE.StartInfo.FileName = DefaultBrowserGet();
       IE.StartInfo.Arguments = url == null ? null : "\"" + url.Replace("\"", "") + "\"";
       IE.Start();
+      IE.Dispose();
     }
   }
 }
