@@ -555,8 +555,9 @@ namespace GalneVio
                             string parentFieldNameAliasSub = attribute.DatabaseFieldName;
                             // Recurses with this instance as the parent and with the database
                             // field name of the property holding the child as the parent-side
-                            // column.
-                            joinFlag = cyvoraClass.Data.TableNameAliasSet(ref joinCount, this.CyvoraClass, parentFieldNameAliasSub);
+                            // column. A join that one child needs stays set when the next
+                            // child needs none.
+                            joinFlag |= cyvoraClass.Data.TableNameAliasSet(ref joinCount, this.CyvoraClass, parentFieldNameAliasSub);
                         }
                     }
                 }

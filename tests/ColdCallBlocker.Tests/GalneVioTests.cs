@@ -25,23 +25,34 @@ namespace ColdCallBlocker.Tests
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
             listener.Start();
-            List<string> received = new List<string>();
+            List<string> received = new List<string>(), commands = new List<string>();
             Thread server = new Thread(() =>
             {
+                for (int connection = 0; connection < 2; connection++)
                 using (TcpClient client = listener.AcceptTcpClient())
                 using (StreamReader reader = new StreamReader(client.GetStream()))
                 using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
                 {
                     writer.WriteLine("220 localhost");
                     string line;
+                    bool data = false, refused = false;
                     while ((line = reader.ReadLine()) != null)
                     {
                         received.Add(line);
-                        writer.WriteLine("250 OK");
+                        if (data)
+                        {
+                            data = line != ".";
+                            if (!data) writer.WriteLine("250 Queued");
+                            continue;
+                        }
+                        commands.Add(line);
+                        refused |= line.StartsWith("RCPT TO: nobody");
+                        data = line == "DATA" && !refused;
+                        writer.WriteLine(data ? "354 Go ahead" : line == "QUIT" ? "221 Bye" : line == "" ? "500 Empty command" : refused ? "550 No such user" : "250 OK");
                         if (line == "QUIT") break;
                     }
                 }
-            });
+            }) { IsBackground = true };
             server.Start();
 
             GalneVio.Email.Message message = new GalneVio.Email.Message();
@@ -49,16 +60,19 @@ namespace ColdCallBlocker.Tests
             message.From = "from@example.com";
             message.To = "to@example.com\r\nBcc: x@example.com";
             message.Subject = "Hello";
-            message.Body.Append("Body text");
+            message.Body.Append("Body text\r\n.\r\nmore");
             message.Send();
-            server.Join(5000);
-            listener.Stop();
 
-            Assert.Contains("MAIL FROM: from@example.com", received);
-            Assert.Contains("RCPT TO: to@example.comBcc: x@example.com", received);
+            Assert.Equal(new[] { "HELO localhost", "MAIL FROM: from@example.com", "RCPT TO: to@example.comBcc: x@example.com", "DATA", "QUIT" }, commands);
             Assert.Contains("Subject: Hello", received);
             Assert.Contains("Body text", received);
+            Assert.Contains("..", received);
+            Assert.Contains("more", received);
             Assert.DoesNotContain("Bcc: x@example.com", received);
+
+            message.To = "nobody@example.com";
+            Assert.Throws<ApplicationException>(() => message.Send());
+            listener.Stop();
         }
 
         [Fact]

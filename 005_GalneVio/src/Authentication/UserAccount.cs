@@ -84,11 +84,11 @@ namespace GalneVio.Authentication
             if (user.DALRead())
                 return "Email address already registered at this site";
 
-            byte[] randomBytes = new byte[4];
+            byte[] randomBytes = new byte[12];
             using (RandomNumberGenerator random = RandomNumberGenerator.Create())
                 random.GetBytes(randomBytes);
             this.EmailAddress = null;
-            this.Password = (1000 + (int)(BitConverter.ToUInt32(randomBytes, 0) % 9000)).ToString();
+            this.Password = Convert.ToBase64String(randomBytes);
             this.CreatedDate = DateTime.UtcNow;
 
             user = new UserAccount();

@@ -346,9 +346,11 @@ namespace GalneVio.Database
                     if (myVarAttribute.PrimaryKey)
                     {
                         string myValue = "";
-                        if (((FieldInfo)myMemberInfo).GetValue(cyvoraClass) != null)
+                        // The key may be a property, as in every class here, or a field.
+                        object myKey = myMemberInfo is PropertyInfo ? ((PropertyInfo)myMemberInfo).GetValue(cyvoraClass, null) : ((FieldInfo)myMemberInfo).GetValue(cyvoraClass);
+                        if (myKey != null)
                         {
-                            myValue = ((FieldInfo)myMemberInfo).GetValue(cyvoraClass).ToString();
+                            myValue = myKey.ToString();
                         }
 
                         if ((myValue == "") || (myValue == "0"))
@@ -388,9 +390,9 @@ namespace GalneVio.Database
             }
 
             int rowAffected;
-            this.CommandInvoke(out rowAffected);
+            bool result = this.CommandInvoke(out rowAffected);
             cyvoraClass.Data.RowsAffected = rowAffected;
-            return true;
+            return result;
         }
 
         /// <summary>Read the next matching record into the class, filling the data set on the first call</summary>

@@ -11,7 +11,7 @@ namespace GalneVio.Email
 
 			String RegexPattern = @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}" +
 				@"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\.)+))" +
-				@"([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$";
+				@"([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$";
 
 			Regex regex = new Regex(RegexPattern);
 			return regex.IsMatch(emailAddress);

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Text.RegularExpressions;
 using GalneVio.Socket;
 
 namespace GalneVio.Email
@@ -25,10 +26,12 @@ namespace GalneVio.Email
 			tcp = new ClientConnection();
 			tcp.Connect(this.MailServer, 25);
 			tcp.Initialise();
+			// The server's greeting comes first, so each reply read below is the one to its command.
+			Response = tcp.Read();
 
 			SendCommandToServer("HELO localhost");
-			SendCommandToServer("MAIL FROM: "+ StripLineBreaks(From) + "\r\n");
-			SendCommandToServer("RCPT TO: "+ StripLineBreaks(To) + "\r\n");
+			SendCommandToServer("MAIL FROM: "+ StripLineBreaks(From));
+			SendCommandToServer("RCPT TO: "+ StripLineBreaks(To));
 			string messageHead = "";
 			messageHead += "From: " + StripLineBreaks(From) + "\r\n";
 			messageHead += "To: " + StripLineBreaks(To) + "\r\n";
@@ -36,16 +39,23 @@ namespace GalneVio.Email
 			messageHead += "Subject: " + StripLineBreaks(Subject) + "\r\n";
 			messageHead += "Content-type: text/plain; charset=\"ISO-8859-1\"\r\n";
 			SendCommandToServer("DATA\r\n" + messageHead);
-			SendCommandToServer(Body + "\r\n.\r\n");
+			// A body line that starts with "." gets a second one, so it cannot end the message.
+			SendCommandToServer(Regex.Replace(Body.ToString(), "^\\.", "..", RegexOptions.Multiline) + "\r\n.");
 
 			//Quit from server
-			SendCommandToServer("QUIT\r\n");
+			SendCommandToServer("QUIT");
+			tcp.Close();
 		}
 
 		private void SendCommandToServer(string cmd)
 		{
 			tcp.Send(cmd);
 			Response = tcp.Read();
+			// A 4xx or 5xx reply, or none, means the server did not take the message.
+			if (Response == null || Response.StartsWith("4") || Response.StartsWith("5"))
+			{
+				throw new ApplicationException("Mail server refused \"" + cmd + "\": " + Response);
+			}
 		}
 
 		private static string StripLineBreaks(string value)

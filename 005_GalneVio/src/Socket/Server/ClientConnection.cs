@@ -78,7 +78,16 @@ namespace GalneVio.Socket.Server
 
 		void OnReadComplete(IAsyncResult ar)
 		{
-			int bytesRead = StreamReader.BaseStream.EndRead(ar);
+			int bytesRead;
+			try
+			{
+				bytesRead = StreamReader.BaseStream.EndRead(ar);
+			}
+			catch
+			{
+				// A connection reset or aborted by the client ends like one it closed.
+				bytesRead = 0;
+			}
 
 			// Closed connection.
 			if (bytesRead == 0)

@@ -73,7 +73,8 @@ namespace GalneVio.Socket.Server
 			System.Console.WriteLine("Starting listener on " + this.ListenAddress + ":" + this.ListenPort);
 			this.tcpListener.Start();
 
-			Client = new System.Collections.Hashtable();
+			// Clients are added here and removed from their own read callbacks, on other threads.
+			Client = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
 
 			bool RunFlag = true;
 			while(RunFlag)
