@@ -17,6 +17,8 @@ namespace GalneVio.DAL.MsSqlCe
         public override void TransactionCommit()
         {
             DatabaseTransaction.Commit();
+            // Later commands run outside the finished transaction.
+            DatabaseTransaction = null;
         }
 
         #region FieldValueGet()
@@ -211,7 +213,8 @@ namespace GalneVio.DAL.MsSqlCe
                             }
                             else
                             {
-                                fieldValue = objFieldValue.ToString();
+                                // Written with a "." whatever the current culture's decimal separator.
+                                fieldValue = Convert.ToString(objFieldValue, System.Globalization.CultureInfo.InvariantCulture);
                             }
                             break;
                         case "Int32":
@@ -231,7 +234,7 @@ namespace GalneVio.DAL.MsSqlCe
                             }
                             else
                             {
-                                fieldValue = objFieldValue.ToString();
+                                fieldValue = Convert.ToString(objFieldValue, System.Globalization.CultureInfo.InvariantCulture);
                             }
                             break;
                         case "UInt32":
@@ -246,13 +249,18 @@ namespace GalneVio.DAL.MsSqlCe
                             break;
                         default:
                             fieldValue = objFieldValue.ToString();
-                            fieldValue = fieldValue.Replace(@"\", @"\\");
-                            fieldValue = fieldValue.Replace("\"", "\\\"");
+                            // Only the quote is escaped: this engine takes backslashes and double
+                            // quotes in a string literal as they are.
                             fieldValue = fieldValue.Replace("'", "''");
                             fieldValue = "'" + fieldValue + "'";
                             if (attribute.Password)
                             {
-                                fieldValue = "PASSWORD(" + fieldValue + ")";
+                                // This engine has no PASSWORD() function, so the same hash ("*" and
+                                // the hex SHA-1 of the SHA-1) is made here.
+                                using (System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create())
+                                {
+                                    fieldValue = "'*" + BitConverter.ToString(sha1.ComputeHash(sha1.ComputeHash(Encoding.UTF8.GetBytes(objFieldValue.ToString())))).Replace("-", "") + "'";
+                                }
                             }
                             break;
                     }
@@ -315,6 +323,7 @@ namespace GalneVio.DAL.MsSqlCe
         public override void TransactionRollback()
         {
             DatabaseTransaction.Rollback();
+            DatabaseTransaction = null;
         }
 
         #endregion Transaction

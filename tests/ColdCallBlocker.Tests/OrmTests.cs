@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using ColdCallBlockerCommonLib;
 using GalneVio;
+using GalneVio.Attribute;
 using GalneVio.DAL.MsSqlCe;
 using Xunit;
 
@@ -148,6 +151,97 @@ namespace ColdCallBlocker.Tests
             Assert.True(second.DALInsert());
             Assert.Equal(first.CountryID + 1, second.CountryID);
             Assert.True(first.CountryID > 0);
+        }
+
+        private class Meter : Class
+        {
+            [Property(PrimaryKey = true, TableName = "meter")]
+            public Guid? MeterID { get; set; }
+            [Property(Password = true, TableName = "meter")]
+            public string Secret { get; set; }
+            [Property(TableName = "meter")]
+            public double Reading { get; set; }
+        }
+
+        [Fact]
+        public void FieldValuesAreWrittenAsTheEngineReadsThem()
+        {
+            Contact contact = ContactInsert(@"Smith\Jones ""Ltd""", "0161");
+            Assert.Equal(@"Smith\Jones ""Ltd""", ContactRead(contact.ContactID).Name);
+
+            Assert.True(Db.Run("CREATE TABLE meter (MeterID TEXT PRIMARY KEY, Secret TEXT, Reading REAL)"));
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Meter meter = new Meter { Secret = "open sesame", Reading = 1.5 };
+                meter.Data.DatabaseConnection = Db;
+                Assert.True(meter.DALInsert());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Meter read = new Meter();
+            read.Data.DatabaseConnection = Db;
+            read.Data.Criteria.Add("Secret", "open sesame");
+            Assert.True(read.DALRead());
+            Assert.Equal(1.5, read.Reading);
+            Assert.NotEqual("open sesame", read.Secret);
+        }
+
+        [Fact]
+        public void SaveAndDeleteReportTheirResults()
+        {
+            Contact contact = new Contact { Name = "New", CallerID = "1", TelephoneNumber = "1" };
+            contact.Data.DatabaseConnection = Db;
+            Assert.True(Db.Save(contact));
+            contact.Name = "Saved again";
+            Assert.True(Db.Save(contact));
+            Assert.Equal("Saved again", ContactRead(contact.ContactID).Name);
+            Assert.Equal(1, new Contact { Data = { DatabaseConnection = Db } }.DALCount());
+
+            Meter missing = new Meter();
+            missing.Data.DatabaseConnection = Db;
+            Assert.False(missing.DALDelete());
+        }
+
+        private class Part : Class
+        {
+            [Property(PrimaryKey = true, TableName = "part")]
+            public int PartID { get; set; }
+            [Property(TableName = "part")]
+            public string Name { get; set; }
+        }
+
+        private class Box : Class
+        {
+            [Property(PrimaryKey = true, TableName = "box")]
+            public int BoxID { get; set; }
+            [Property(TableName = "box", DatabaseFieldName = "FirstID")]
+            public Part First { get; set; }
+            [Property(TableName = "box", DatabaseFieldName = "SecondID")]
+            public Part Second { get; set; }
+        }
+
+        private class Shelf : Class
+        {
+            [Property(PrimaryKey = true, TableName = "shelf")]
+            public int ShelfID { get; set; }
+            [Property(TableName = "shelf", DatabaseFieldName = "BoxID")]
+            public Box Box { get; set; }
+        }
+
+        [Fact]
+        public void JoinReachesFirstOfTwoNestedClasses()
+        {
+            Assert.True(Db.Run("CREATE TABLE part (PartID INTEGER, Name TEXT); CREATE TABLE box (BoxID INTEGER, FirstID INTEGER, SecondID INTEGER);" +
+                " CREATE TABLE shelf (ShelfID INTEGER, BoxID INTEGER); INSERT INTO part VALUES (1, 'Bolt'); INSERT INTO part VALUES (2, 'Nut');" +
+                " INSERT INTO box VALUES (10, 1, 2); INSERT INTO box VALUES (20, 2, 1); INSERT INTO shelf VALUES (100, 10); INSERT INTO shelf VALUES (200, 20)"));
+            Shelf shelf = new Shelf { Box = new Box { First = new Part(), Second = new Part() } };
+            shelf.Data.DatabaseConnection = Db;
+            shelf.Box.First.Data.Criteria.Add("Name", "Bolt");
+            Assert.Equal(new[] { 100 }, shelf.DALCollection<Shelf>().Select(s => s.ShelfID).ToArray());
         }
 
         [Fact]
