@@ -272,6 +272,9 @@ namespace ColdCallBlockerClientLib
 
         private void SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            // The port raises this on thread-pool threads, and a raise can come while an earlier
+            // one is still reading, so one runs at a time.
+            lock (SerialPort)
             while (true)
             {
                 if (SerialPort.BytesToRead == 0)
@@ -332,8 +335,9 @@ namespace ColdCallBlockerClientLib
 
                             LastTelephoneCall.TelephoneCallID = null;
                             CallLogUpdate();
-                            // Sent once the call's row is in the log, so that the answer updates this row.
-                            if (coldCallBlockerClientRequest != null) ColdCallBlockerClientWS.CallerGetAsync(coldCallBlockerClientRequest);
+                            // Sent once the call's row is in the log, so that the answer updates this row;
+                            // the row's id goes with it, so an answer that comes after the next call is dropped.
+                            if (coldCallBlockerClientRequest != null) ColdCallBlockerClientWS.CallerGetAsync(coldCallBlockerClientRequest, LastTelephoneCall.TelephoneCallID);
                             IncomingCallEventRaise(true);
                             break;
 
@@ -361,6 +365,7 @@ namespace ColdCallBlockerClientLib
         {
             try
             {
+                if (!Equals(e.UserState, LastTelephoneCall.TelephoneCallID)) return;
                 LastCallerGetResult = e.Result;
                 switch (LastCallerGetResult.ClientRequestResultCode)
                 {
