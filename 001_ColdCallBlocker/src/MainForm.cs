@@ -198,6 +198,10 @@ namespace ColdCallBlocker
             // the process ends.
             MonitorNotifyIcon.Visible = false;
 
+            // The constructor stops before the other forms when the database does not open, and
+            // then there is nothing more to save or close.
+            if (frmIncomingCallNotification == null) return;
+
             frmIncomingCallNotification.Close();
 
             //we got here because of a forced close so save the current setting

@@ -59,10 +59,12 @@ namespace ColdCallBlocker
 
                             Modem modem = new Modem( );
 
-                            modem.COMPort = modemDetailsKey.GetValue( "AttachedTo" ).ToString( );
-                            modem.Name = modemDetailsKey.GetValue( "FriendlyName" ).ToString( );
+                            modem.COMPort = Convert.ToString( modemDetailsKey.GetValue( "AttachedTo" ) );
+                            modem.Name = Convert.ToString( modemDetailsKey.GetValue( "FriendlyName" ) );
+                            modemDetailsKey.Close( );
 
-                            modemBindingSource.Add( modem );
+                            // A modem with no port attached (not a serial one) cannot be watched.
+                            if ( modem.COMPort != "" ) modemBindingSource.Add( modem );
                         }
                     }
 
@@ -234,7 +236,11 @@ namespace ColdCallBlocker
                 }
 
                 Properties.Settings.Default.SearchEngineDisplay = chkUseSearchEngine.Checked;
-                Properties.Settings.Default.SearchEngineToUse = cboSearchEngine.SelectedValue.ToString();
+                // An engine no longer in the list leaves nothing selected and the stored one unchanged.
+                if ( cboSearchEngine.SelectedValue != null )
+                {
+                    Properties.Settings.Default.SearchEngineToUse = cboSearchEngine.SelectedValue.ToString();
+                }
             }
 
             #endregion

@@ -234,8 +234,20 @@ namespace ColdCallBlocker.Tests
         [Fact]
         public void OptionsOkWritesSettingsAndCancelWritesNothing()
         {
-            Field<Button>(Main, "btnOptions").PerformClick();
-            OptionsForm options = Field<OptionsForm>(Main, "frmOptions");
+            // An installed modem with no serial port attached is not offered.
+            string softModem = @"SYSTEM\CurrentControlSet\Control\Class\{4D36E96D-E325-11CE-BFC1-08002BE10318}\0001";
+            using (RegistryKey modem = Registry.LocalMachine.CreateSubKey(softModem)) modem.SetValue("FriendlyName", "Soft Modem");
+            OptionsForm options;
+            try
+            {
+                Field<Button>(Main, "btnOptions").PerformClick();
+                options = Field<OptionsForm>(Main, "frmOptions");
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(softModem);
+            }
+            Assert.DoesNotContain(Field<BindingSource>(options, "modemBindingSource").Cast<Modem>(), modem => modem.Name == "Soft Modem");
             Field<TextBox>(options, "txtPassword").Text = "changed";
             Field<ComboBox>(options, "cboColdCallIdentifyOtherPeople").Text = "2";
             Field<CheckBox>(options, "chkStartAutomatically").Checked = true;
