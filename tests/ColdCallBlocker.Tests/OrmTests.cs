@@ -206,6 +206,17 @@ namespace ColdCallBlocker.Tests
             Assert.False(missing.DALDelete());
         }
 
+        [Fact]
+        public void RegistrationGivesALongRandomPassword()
+        {
+            Assert.True(Db.Run("CREATE TABLE useraccount (UserAccountID TEXT PRIMARY KEY, EmailAddress TEXT, Password TEXT, EmailAddressNew TEXT," +
+                " EmailAddressAuthCode TEXT, CreatedDate DATETIME, LastAuthenticatedDate DATETIME)"));
+            GalneVio.Authentication.UserAccount account = new GalneVio.Authentication.UserAccount { EmailAddressNew = "new@example.com" };
+            account.Data.DatabaseConnection = Db;
+            Assert.Equal("", account.Register());
+            Assert.True(account.Password.Length >= 16, account.Password);
+        }
+
         private class Part : Class
         {
             [Property(PrimaryKey = true, TableName = "part")]
