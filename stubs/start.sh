@@ -26,7 +26,7 @@ done
 
 # The browser's path is read from the registry in lower case, so this folder's name is lower case.
 run=/tmp/coldcallblocker-$(id -u)
-bin=$top/001_ColdCallBlocker/bin/Debug/net48
+bin=$top/ColdCallBlocker/bin/Debug/net48
 mkdir -p "$run/bin"
 cp "$top/stubs/windows/browser.exe" "$run/browser.exe"
 cp "$top/stubs/windows/msiexec.exe" "$run/bin/msiexec.exe"
