@@ -115,9 +115,9 @@ namespace ColdCallBlocker
         }
 
         /// <summary>
-        /// Wired to btnHide. The form only hides, and the tray icon stays.
+        /// The form only hides, and the tray icon stays.
         /// </summary>
-        private void btnClose_Click(object sender, EventArgs e)
+        private void btnHide_Click(object sender, EventArgs e)
         {
             this.Hide();
         }
@@ -138,10 +138,10 @@ namespace ColdCallBlocker
         }
 
         /// <summary>
-        /// Wired to the "Enable Monitor" tray item, which toggles monitoring both ways. Its check
-        /// mark is set in FieldsRefresh.
+        /// The "Enable Monitor" tray item toggles monitoring both ways. Its check mark is set in
+        /// FieldsRefresh.
         /// </summary>
-        private void mnuNotifyDisableMonitor_Click(object sender, EventArgs e)
+        private void mnuNotifyEnableMonitor_Click(object sender, EventArgs e)
         {
             StartStop();
         }
@@ -634,7 +634,7 @@ namespace ColdCallBlocker
             this.btnHide.TabIndex = 7;
             this.btnHide.Text = "Hide";
             this.btnHide.UseVisualStyleBackColor = true;
-            this.btnHide.Click += new System.EventHandler(this.btnClose_Click);
+            this.btnHide.Click += new System.EventHandler(this.btnHide_Click);
             // 
             // MonitorNotifyIcon
             // 
@@ -682,7 +682,7 @@ namespace ColdCallBlocker
             this.mnuNotifyEnableMonitor.Name = "mnuNotifyEnableMonitor";
             this.mnuNotifyEnableMonitor.Size = new System.Drawing.Size(171, 22);
             this.mnuNotifyEnableMonitor.Text = "&Enable Monitor";
-            this.mnuNotifyEnableMonitor.Click += new System.EventHandler(this.mnuNotifyDisableMonitor_Click);
+            this.mnuNotifyEnableMonitor.Click += new System.EventHandler(this.mnuNotifyEnableMonitor_Click);
             // 
             // mnuNotifyOptions
             // 

@@ -78,7 +78,7 @@ namespace ColdCallBlocker
             this.lblColdCallIdentifyMe = new System.Windows.Forms.Label();
             this.lblColdCallIdentifyOtherPeople = new System.Windows.Forms.Label();
             this.cboColdCallIdentifyOtherPeople = new System.Windows.Forms.ComboBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.lblWhiteList = new System.Windows.Forms.Label();
             this.chkAutoAnswerColdCalls = new System.Windows.Forms.CheckBox();
             this.countryBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.contactBindingSource = new System.Windows.Forms.BindingSource(this.components);
@@ -192,7 +192,7 @@ namespace ColdCallBlocker
             this.cboModem.Size = new System.Drawing.Size( 363, 21 );
             this.cboModem.TabIndex = 1;
             this.cboModem.ValueMember = "COMPort";
-            this.cboModem.SelectedIndexChanged += new System.EventHandler( this.cboModemCOMPort_SelectedIndexChanged );
+            this.cboModem.SelectedIndexChanged += new System.EventHandler( this.cboModem_SelectedIndexChanged );
             // 
             // modemBindingSource
             // 
@@ -520,7 +520,7 @@ namespace ColdCallBlocker
             this.tabColdCallDetection.Controls.Add( this.lblSeconds );
             this.tabColdCallDetection.Controls.Add( this.cboAutoAnswerColdCalls );
             this.tabColdCallDetection.Controls.Add( this.grpIdentifyColdCall );
-            this.tabColdCallDetection.Controls.Add( this.label2 );
+            this.tabColdCallDetection.Controls.Add( this.lblWhiteList );
             this.tabColdCallDetection.Controls.Add( this.chkAutoAnswerColdCalls );
             this.tabColdCallDetection.Location = new System.Drawing.Point( 4, 22 );
             this.tabColdCallDetection.Name = "tabColdCallDetection";
@@ -596,14 +596,14 @@ namespace ColdCallBlocker
             this.cboColdCallIdentifyOtherPeople.Size = new System.Drawing.Size( 38, 21 );
             this.cboColdCallIdentifyOtherPeople.TabIndex = 1;
             // 
-            // label2
+            // lblWhiteList
             // 
-            this.label2.ForeColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.label2.Location = new System.Drawing.Point( 13, 107 );
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size( 415, 31 );
-            this.label2.TabIndex = 2;
-            this.label2.Text = "To \"white-list\" certain cold-callers that you actually do want to hear from, just" +
+            this.lblWhiteList.ForeColor = System.Drawing.SystemColors.ControlDarkDark;
+            this.lblWhiteList.Location = new System.Drawing.Point( 13, 107 );
+            this.lblWhiteList.Name = "lblWhiteList";
+            this.lblWhiteList.Size = new System.Drawing.Size( 415, 31 );
+            this.lblWhiteList.TabIndex = 2;
+            this.lblWhiteList.Text = "To \"white-list\" certain cold-callers that you actually do want to hear from, just" +
                 " add them as a known contact.";
             // 
             // chkAutoAnswerColdCalls
@@ -681,7 +681,7 @@ namespace ColdCallBlocker
         private System.Windows.Forms.CheckBox chkNotificationDisplay;
         private System.Windows.Forms.TabPage tabColdCallDetection;
         private System.Windows.Forms.CheckBox chkAutoAnswerColdCalls;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label lblWhiteList;
         private System.Windows.Forms.BindingSource contactBindingSource;
         private System.Windows.Forms.Label lblModemCountryGCICode;
         private System.Windows.Forms.ComboBox cboModemCommandEnableCallerID;

@@ -329,7 +329,7 @@ namespace ColdCallBlocker
             /// SelectedItem is null while the list is empty or being rebound, so the port box is
             /// left as it was.
             /// </summary>
-            private void cboModemCOMPort_SelectedIndexChanged( object sender , EventArgs e )
+            private void cboModem_SelectedIndexChanged( object sender , EventArgs e )
             {
                 if( cboModem.SelectedItem != null )
                 {
