@@ -104,13 +104,11 @@ namespace ColdCallBlocker
                 // text.
                 cboModemBaudRate.SelectedItem = ColdCallBlockerMonitor.SerialPort.BaudRate.ToString( );
 
-                modemKey = Registry.CurrentUser.OpenSubKey( "Control Panel\\International" ) ;
+                RegistryKey internationalKey = Registry.CurrentUser.OpenSubKey( "Control Panel\\International" ) ;
 
-                string GCICountryDesignator = modemKey.GetValue( "sCountry" ).ToString() ;
+                txtCountry.Text = internationalKey.GetValue( "sCountry" ).ToString() ;
 
-                modemKey.Close( );
-                
-                txtCountry.Text = GCICountryDesignator ;
+                internationalKey.Close( );
 
                 //Modem Commands
                 cboModemCommandEnableCallerID.Text = Properties.Settings.Default.ModemCallerIDEnableCommand;
@@ -217,7 +215,7 @@ namespace ColdCallBlocker
                 {
                     // The executable is registered with "/autorun" so a logon start can be told
                     // apart from a manual one.
-                    runKey.SetValue( this.ProductName , Application.ExecutablePath.ToString ( ) + " /autorun" );
+                    runKey.SetValue( this.ProductName , Application.ExecutablePath + " /autorun" );
                 }
                 else
                 {

@@ -53,7 +53,6 @@ namespace GalneVio
                 object[] attributes = info.GetCustomAttributes(typeof(PropertyAttribute), false);
                 foreach (object objectAttribute in attributes)
                 {
-                    PropertyAttribute attribute = (PropertyAttribute)objectAttribute;
                     if (!object.Equals(info.GetValue(obj, null), info.GetValue(this, null)))
                     {
                         return false;
@@ -91,14 +90,12 @@ namespace GalneVio
         public ArrayList DALArrayList(bool includeBlankObject)
         {
             ArrayList arrayList = new ArrayList();
-            Class cyvoraClassBlank;
 
             if (includeBlankObject)
             {
                 // A shallow copy taken before any select. It shares this instance's Data and XML
                 // objects.
-                cyvoraClassBlank = (Class)this.MemberwiseClone();
-                arrayList.Add(cyvoraClassBlank);
+                arrayList.Add(this.MemberwiseClone());
             }
 
             int pageStart = 0;
@@ -128,8 +125,7 @@ namespace GalneVio
                     }
                 }
 
-                Class cyvoraClass = (Class)this.Clone();
-                arrayList.Add(cyvoraClass);
+                arrayList.Add(this.Clone());
             }
             return (arrayList);
         }
@@ -147,14 +143,12 @@ namespace GalneVio
         public ClassCollection<TCyvoraClass> DALCollection<TCyvoraClass>(bool includeBlankObject) where TCyvoraClass : Class
         {
             ClassCollection<TCyvoraClass> classCollection = new ClassCollection<TCyvoraClass>();
-            TCyvoraClass cyvoraClassBlank;
 
             if (includeBlankObject)
             {
                 // A shallow copy taken before any select. It holds this instance's current values
                 // and shares its Data and XML objects.
-                cyvoraClassBlank = (TCyvoraClass)this.MemberwiseClone();
-                classCollection.Add(cyvoraClassBlank);
+                classCollection.Add((TCyvoraClass)this.MemberwiseClone());
             }
 
             int pageStart = 0;
@@ -181,8 +175,7 @@ namespace GalneVio
                     }
                 }
 
-                TCyvoraClass cyvoraClass = (TCyvoraClass)this.Clone();
-                classCollection.Add(cyvoraClass);
+                classCollection.Add((TCyvoraClass)this.Clone());
             }
 
             if (this.Data.Pagination != null)
@@ -215,9 +208,7 @@ namespace GalneVio
                 Object[] attributes = info.GetCustomAttributes(typeof(PropertyAttribute), false);
                 foreach (Object objectAttribute in attributes)
                 {
-                    PropertyAttribute attribute = (PropertyAttribute)objectAttribute;
-                    PropertyAttribute cyvoraProperty = attribute;
-                    return (cyvoraProperty);
+                    return ((PropertyAttribute)objectAttribute);
                 }
             }
             throw new ApplicationException("Field Attribute for " + this.ClassName + "." + fieldName + " not found");
@@ -293,8 +284,7 @@ namespace GalneVio
                 {
                     if (attribute.Default)
                     {
-                        string ToStringDefaultPropertyValue = ((PropertyInfo)info).GetValue(this, null) + "";
-                        return (ToStringDefaultPropertyValue);
+                        return (((PropertyInfo)info).GetValue(this, null) + "");
                     }
                 }
             }
@@ -329,8 +319,6 @@ namespace GalneVio
                 {
 
                     // Found a match, get the original value
-                    PropertyAttribute attribute = (PropertyAttribute)objectAttribute;
-                    Type propertyType = info.PropertyType;
                     object objectValue = info.GetValue(this, null);
 
                     if (objectValue is Class)

@@ -292,9 +292,8 @@ namespace GalneVio.DAL.MsSqlCe
                 DatabaseConnection.Open();
                 onOff = true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string debug = e.Message;
             }
             return onOff;
         }

@@ -230,15 +230,15 @@ namespace GalneVio.Database
                             {
                                 if ((!subClassFlag) || (cyvoraClass.Data.SubClassReadFlag))
                                 {
-                                    Type myCrossClassType = ((Class)myCrossTableClass).GetType();
+                                    Type myCrossClassType = myCrossTableClass.GetType();
                                     foreach (PropertyInfo myCrossTablePropertyInfo in myCrossClassType.GetProperties())
                                     {
                                         //See if this is a primary key
-                                        object[] myCrossTablevarPropertyAttributes = myCrossTablePropertyInfo.GetCustomAttributes(typeof(GalneVio.Attribute.PropertyAttribute), false);
+                                        object[] myCrossTablePropertyAttributes = myCrossTablePropertyInfo.GetCustomAttributes(typeof(GalneVio.Attribute.PropertyAttribute), false);
 
-                                        foreach (GalneVio.Attribute.PropertyAttribute myCrossTablePropertyAttributes in myCrossTablevarPropertyAttributes)
+                                        foreach (GalneVio.Attribute.PropertyAttribute myCrossTablePropertyAttribute in myCrossTablePropertyAttributes)
                                         {
-                                            if (myCrossTablePropertyAttributes.PrimaryKey)
+                                            if (myCrossTablePropertyAttribute.PrimaryKey)
                                             {
                                                 //There must be a primary key to join on
                                                 string fieldName = myPropertyAttribute.DatabaseFieldName;
@@ -470,7 +470,7 @@ namespace GalneVio.Database
                         //Does this class exist yet?
                         object myCrossTableClass = myPropertyInfo.GetValue(cyvoraClass, null);
 
-                        if (((Class)myCrossTableClass) != null)
+                        if (myCrossTableClass != null)
                         {
                             if (((Class)myCrossTableClass).Data.SubClassReadFlag)
                             {
