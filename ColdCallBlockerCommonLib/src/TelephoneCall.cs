@@ -29,7 +29,7 @@ namespace ColdCallBlockerCommonLib
         /// </summary>
         public string CallerIDFormat(int countryCode)
         {
-            string test = CallerID.ToString();
+            string telephoneNumber = CallerID.ToString();
 
             if (countryCode == 44)
             {
@@ -39,30 +39,30 @@ namespace ColdCallBlockerCommonLib
                 {
                     case 10:
                         // 10 digits are split 4, 3, 3, so 0123456789 becomes "0123 456 789".
-                        test = test.Substring(0, 4) + " " + test.Substring(4, 3) + " " + test.Substring(7);
+                        telephoneNumber = telephoneNumber.Substring(0, 4) + " " + telephoneNumber.Substring(4, 3) + " " + telephoneNumber.Substring(7);
                         break;
                     case 11:
 
                         // && binds tighter than ||, so this reads as (second digit 1 and fourth
                         // digit not 1) or second digit 7.
-                        if (test.Substring(1, 1) == "1" && test.Substring(3, 1) != "1" 
-                            || test.Substring(1, 1) == "7")
+                        if (telephoneNumber.Substring(1, 1) == "1" && telephoneNumber.Substring(3, 1) != "1" 
+                            || telephoneNumber.Substring(1, 1) == "7")
                         {
                             // Those numbers are split 5 then 6, so 07123456789 becomes "07123
                             // 456789".
-                            test = test.Substring(0, 5) + " " + test.Substring(5);
+                            telephoneNumber = telephoneNumber.Substring(0, 5) + " " + telephoneNumber.Substring(5);
                         }
                         else
                         {
                             // All other 11 digit numbers are split 4, 3, 4, so 02012345678 becomes
                             // "0201 234 5678".
-                            test = test.Substring(0, 4) + " " + test.Substring(4, 3) + " " + test.Substring(7);
+                            telephoneNumber = telephoneNumber.Substring(0, 4) + " " + telephoneNumber.Substring(4, 3) + " " + telephoneNumber.Substring(7);
                         }
                         break;
                 }
             }
 
-            return test;
+            return telephoneNumber;
         }
 
         [Property(PrimaryKey = true, TableName = "telephonecall")]

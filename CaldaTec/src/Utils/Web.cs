@@ -44,12 +44,12 @@ namespace CaldaTec.Utils
     /// <param name="url">URL to the webpage you want to display (http://www.example.com)</param>
     public static void BrowserLaunch(string url)
     {
-      Process IE = new Process();
+      Process Browser = new Process();
 
-      IE.StartInfo.FileName = DefaultBrowserGet();
-      IE.StartInfo.Arguments = url == null ? null : "\"" + url.Replace("\"", "") + "\"";
-      IE.Start();
-      IE.Dispose();
+      Browser.StartInfo.FileName = DefaultBrowserGet();
+      Browser.StartInfo.Arguments = url == null ? null : "\"" + url.Replace("\"", "") + "\"";
+      Browser.Start();
+      Browser.Dispose();
     }
   }
 }

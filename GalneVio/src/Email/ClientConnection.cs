@@ -13,8 +13,8 @@ namespace GalneVio.Email
 		public void Initialise()
 		{
 			_NetworkStream = base.GetStream();
-			_StreamReader = new StreamReader(_NetworkStream, UTF8Encoding.Default, false, base.ReceiveBufferSize);
-			_StreamWriter = new StreamWriter(_NetworkStream, UTF8Encoding.Default, base.SendBufferSize);
+			_StreamReader = new StreamReader(_NetworkStream, Encoding.Default, false, base.ReceiveBufferSize);
+			_StreamWriter = new StreamWriter(_NetworkStream, Encoding.Default, base.SendBufferSize);
 		}
 
 		public void Send(string s)

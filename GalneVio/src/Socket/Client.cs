@@ -89,9 +89,9 @@ namespace GalneVio.Socket
         /// <summary>
         /// Отправляет строку через установленное соединение.
         /// </summary>
-        public void Transmit(String response)
+        public void Transmit(String line)
         {
-            StreamWriter.WriteLine(response);
+            StreamWriter.WriteLine(line);
             // Flush is needed because StreamWriter buffers; without it the line may sit unsent
             // while the caller waits in Receive.
             StreamWriter.Flush();
