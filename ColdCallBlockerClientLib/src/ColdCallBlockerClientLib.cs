@@ -488,12 +488,12 @@ namespace ColdCallBlockerClientLib
                 coldCallBlockerClientResult = ColdCallBlockerClientWS.SubscriptionGet(coldCallBlockerClientRequest);
                 ClientResultReceived(coldCallBlockerClientResult);
             }
-            catch (System.Net.WebException WebException)
+            catch (System.Net.WebException)
             {
                 coldCallBlockerClientResult = new ColdCallBlockerClientResult();
                 coldCallBlockerClientResult.ClientRequestResultCode = ClientRequestResultCode.WebServerConnectionFailure;
             }
-            catch (System.Exception Exception)
+            catch (System.Exception)
             {
                 coldCallBlockerClientResult = new ColdCallBlockerClientResult();
                 coldCallBlockerClientResult.ClientRequestResultCode = ClientRequestResultCode.SystemException;
